@@ -1,0 +1,35 @@
+using UnityEngine;
+using System.Collections;
+using UnityEngine.UI;
+
+public class Login : MonoBehaviour {
+
+	InputField _id, _pass; 
+
+	public void SetId(InputField id){
+		this._id = id;
+	}
+
+	public void SetPass(InputField pass){
+		this._pass = pass;
+	}
+
+	public void logtest() {
+		StartCoroutine (TestLogin ());
+	}
+	
+	IEnumerator TestLogin () {
+
+		Text mylogin = GameObject.Find ("logText").GetComponent<Text> ();
+		string url = "http://203.0.113.10/fartwing/game_login.php";
+		WWWForm loginData = new WWWForm ();
+
+		loginData.AddField ("id", _id.text);
+		loginData.AddField ("pass", _pass.text);
+
+		WWW login = new WWW (url, loginData);
+		yield return login;
+
+		mylogin.text = login.text;
+	}
+}
