@@ -691,7 +691,7 @@ public class IngameManager : MonoBehaviour {
         if (GB2.isClick_Gas)
         {
             Invoke("Attack", 0.1f);
-            anim.SetTrigger("attack");
+            animator.SetTrigger("attack");
         }    
 
         if (GB.isClick_Jump)

@@ -5,6 +5,7 @@ using UnityEngine.UI;
 public class Login : MonoBehaviour {
 
 	InputField _id, _pass; 
+	public string url = "http://203.0.113.10/fartwing/game_login.php";
 
 	public void SetId(InputField id){
 		this._id = id;
@@ -21,7 +22,6 @@ public class Login : MonoBehaviour {
 	IEnumerator TestLogin () {
 
 		Text mylogin = GameObject.Find ("logText").GetComponent<Text> ();
-		string url = "http://203.0.113.10/fartwing/game_login.php";
 		WWWForm loginData = new WWWForm ();
 
 		loginData.AddField ("id", _id.text);
