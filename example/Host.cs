@@ -44,11 +44,13 @@ public class Host
                 break;
             case "call":
                 GameObject target = Named(words[1]);
+                if (target == null) break;
                 if (words.Length > 3) target.SendMessage(words[2], int.Parse(words[3]));
                 else target.SendMessage(words[2]);
                 break;
             case "type":
-                Named(words[1]).GetComponent<InputField>().text = rest2;
+                GameObject field = Named(words[1]);
+                if (field != null) field.GetComponent<InputField>().text = rest2;
                 break;
             case "key":
                 Input.Press((KeyCode)Enum.Parse(typeof(KeyCode), words[1]));
@@ -83,16 +85,19 @@ public class Host
         }
     }
 
-    static GameObject Named(string name)
+    GameObject Named(string name)
     {
-        return Engine.objects.FirstOrDefault(o => o.name == name && o.activeInHierarchy)
-            ?? Engine.objects.First(o => o.name == name);
+        GameObject found = Engine.objects.FirstOrDefault(o => o.name == name && o.activeInHierarchy)
+            ?? Engine.objects.FirstOrDefault(o => o.name == name);
+        if (found == null) output.WriteLine("no object " + name);
+        return found;
     }
 
     // The player meets a new object tagged TAG: a trigger (touch) or a collision (hit).
     static void Meet(string how, string tag)
     {
         GameObject player = GameObject.Find("Player");
+        if (player == null) return;
         GameObject other = new GameObject(tag) { tag = tag };
         other.transform.position = player.transform.position + new Vector3(0.5f, 0f);
         other.AddComponent<SpriteRenderer>();

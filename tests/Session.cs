@@ -60,17 +60,30 @@ public class Session
 
     public int Count(string line) { return Output.ToString().Split('\n').Count(l => l.TrimEnd() == line); }
 
-    /// <summary>Steps SECONDS of frames and returns each clone that appeared, with the time it appeared.</summary>
-    public List<KeyValuePair<GameObject, float>> Spawns(float seconds)
+    /// <summary>
+    /// Runs COMMANDS, then steps SECONDS of frames, and returns each block clone that appeared, with
+    /// the time it appeared.
+    /// </summary>
+    public List<KeyValuePair<GameObject, float>> Spawns(float seconds, params string[] commands)
     {
         HashSet<GameObject> seen = new HashSet<GameObject>(Engine.objects, ReferenceEqualityComparer.Instance);
         List<KeyValuePair<GameObject, float>> spawned = new List<KeyValuePair<GameObject, float>>();
+        System.Action look = () => spawned.AddRange(Engine.objects
+            .Where(o => o.name.EndsWith("(Clone)") && !o.name.StartsWith("Shuriken") && seen.Add(o))
+            .Select(o => new KeyValuePair<GameObject, float>(o, Time.time)).ToArray());
+        Do(commands);
+        look();
         for (int i = 0; i < (int)System.Math.Round(seconds * 60); i++)
         {
             Engine.Step();
-            foreach (GameObject o in Engine.objects.Where(o => o.name.EndsWith("(Clone)") && seen.Add(o)))
-                spawned.Add(new KeyValuePair<GameObject, float>(o, Time.time));
+            look();
         }
         return spawned;
+    }
+
+    /// <summary>The names of the blocks, without "(Clone)".</summary>
+    public static string[] Names(List<KeyValuePair<GameObject, float>> spawned)
+    {
+        return spawned.Select(b => b.Key.name.Replace("(Clone)", "")).ToArray();
     }
 }
