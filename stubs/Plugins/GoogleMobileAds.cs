@@ -25,7 +25,11 @@ namespace GoogleMobileAds.Api
 
         public InterstitialAd(string adUnitId) { this.adUnitId = adUnitId; }
 
-        public void LoadAd(AdRequest request) { loaded = Fills; }
+        public void LoadAd(AdRequest request)
+        {
+            loaded = Fills;
+            Debug.Log("interstitial " + adUnitId + (loaded ? " loaded" : " failed to fill"));
+        }
 
         public bool IsLoaded() { return loaded; }
 

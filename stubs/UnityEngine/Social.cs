@@ -22,6 +22,7 @@ namespace UnityEngine
 
         public static void ReportScore(long score, string board, System.Action<bool> callback)
         {
+            Engine.Out.WriteLine("Social ReportScore " + score + " to " + board + (localUser.authenticated ? "" : ": not signed in"));
             if (localUser.authenticated) scores.Add(new KeyValuePair<string, long>(board, score));
             callback(localUser.authenticated);
         }
