@@ -9,6 +9,11 @@ public class RunTests
 {
     static float Hp(Session s, int n) { return s.Get<Slider>("HealthBar" + n).value; }
 
+    static string[] Shown(Session s, string parent)
+    {
+        return s.Obj(parent).transform.Cast<Transform>().Where(t => t.gameObject.activeSelf).Select(t => t.gameObject.name).ToArray();
+    }
+
     // ---- 3, run setup
 
     [Theory]
@@ -24,8 +29,8 @@ public class RunTests
         foreach (string path in new[] { "Sub_GUI/StageBg", "Final_GUI/Canvas/stageBg", "Pause_GUI/Canvas/stageBg" })
             Assert.Equal(sprite, s.Get<Image>(path).sprite.name);
         Assert.Equal(stage == "4", s.Obj("Sub_GUI/HellTxt").activeSelf);
-        Assert.Equal(new[] { background }, s.Obj("StageBG").transform.Cast<Transform>().Where(t => t.gameObject.activeSelf).Select(t => t.gameObject.name));
-        Assert.Equal(new[] { stageObj }, s.Obj("StageObj").transform.Cast<Transform>().Where(t => t.gameObject.activeSelf).Select(t => t.gameObject.name));
+        Assert.Equal(new[] { background }, Shown(s, "StageBG"));
+        Assert.Equal(new[] { stageObj }, Shown(s, "StageObj"));
         AudioSource bgm = s.Get<AudioSource>("Bgm");
         Assert.Equal(music, bgm.clip == null ? null : bgm.clip.name);
         Assert.Equal(music != null, bgm.isPlaying);
@@ -248,10 +253,8 @@ public class RunTests
     public void StartLineRunsTheFeverCutInThenTheBonusRunWithoutDrain()
     {
         Session s = Session.InGame().Do("wait 1", "touch StartLine", "wait 0.05");
-        Assert.True(s.Obj("BackGroundB").activeSelf);
-        Assert.False(s.Obj("BackGround1").activeSelf);
-        Assert.True(s.Obj("BonusStage").activeSelf);
-        Assert.False(s.Obj("EasyStage").activeSelf);
+        Assert.Equal(new[] { "BackGroundB" }, Shown(s, "StageBG"));
+        Assert.Equal(new[] { "BonusStage" }, Shown(s, "StageObj"));
         Assert.True(s.Obj("Player/FeverEffect").activeSelf);
         Assert.Equal("BONUS_STAGE", s.Get<AudioSource>("Bgm").clip.name);
         Assert.True(s.Obj("FeverGUI").activeSelf);
@@ -273,10 +276,8 @@ public class RunTests
     {
         Session s = Session.InGame("u_stage_select 4").Do("wait 1", "touch StartLine", "wait 3", "touch FinishLine", "wait 0.05");
         Assert.Equal("N2", Global.bonus_stage);
-        Assert.True(s.Obj("BackGround4").activeSelf);
-        Assert.True(s.Obj("HellStage").activeSelf);
-        Assert.False(s.Obj("BackGroundB").activeSelf);
-        Assert.False(s.Obj("BonusStage").activeSelf);
+        Assert.Equal(new[] { "BackGround4" }, Shown(s, "StageBG"));
+        Assert.Equal(new[] { "HellStage" }, Shown(s, "StageObj"));
         Assert.False(s.Obj("Player/FeverEffect").activeSelf);
         Assert.Equal("STAGE 3", s.Get<AudioSource>("Bgm").clip.name);
         Assert.Equal(1, s.Count("play STAGE 3"));

@@ -9,6 +9,13 @@ public class SpawnerTests
 {
     static int Index(string name) { return int.Parse(new string(name.Where(char.IsDigit).ToArray())); }
 
+    // The blocks of the first SECONDS of a run on STAGE, with a character whose HP lasts that long.
+    static string[] Blocks(Session s, string stage, float seconds)
+    {
+        s.Do("pref u_char01_lv 10", "pref u_stage_select " + stage, "load IntroScene", "wait 4");
+        return Session.Names(s.Spawns(seconds, "load InGameScene"));
+    }
+
     static void AllFrom(string kind, IEnumerable<string> names, params int[] never)
     {
         foreach (string name in names)
@@ -69,8 +76,8 @@ public class SpawnerTests
     [Fact]
     public void NormalStageSpawnsTheHpBlockOnceByTheEleventh()
     {
-        Session s = new Session("pref u_char01_lv 10", "pref u_stage_select 2", "load IntroScene", "wait 4");
-        string[] names = Session.Names(s.Spawns(167, "load InGameScene"));
+        Session s = new Session();
+        string[] names = Blocks(s, "2", 167);
         Assert.Equal(20, names.Length);
         AllFrom("EasyBlock", names.Take(7));
         AllFrom("NormalBlock", names.Skip(7).Take(12));
@@ -82,8 +89,8 @@ public class SpawnerTests
     [Fact]
     public void HardStageForcesItsHpBlocksAndShiftsTheRest()
     {
-        Session s = new Session("pref u_char01_lv 10", "pref u_stage_select 3", "load IntroScene", "wait 4");
-        string[] names = Session.Names(s.Spawns(184, "load InGameScene"));
+        Session s = new Session();
+        string[] names = Blocks(s, "3", 184);
         Assert.Equal(22, names.Length);
         AllFrom("NormalBlock", names.Take(9).Where((n, i) => i != 5), 0, 5);
         Assert.Contains(names[5], new[] { "NormalBlock0", "NormalBlock5" });
@@ -96,8 +103,8 @@ public class SpawnerTests
     [Fact]
     public void HellStageClimbsItsTiersThenRunsTheBonusSlotAndTheForcedBlock()
     {
-        Session s = new Session("pref u_char01_lv 10", "pref u_stage_select 4", "load IntroScene", "wait 4");
-        string[] names = Session.Names(s.Spawns(140, "load InGameScene"));
+        Session s = new Session();
+        string[] names = Blocks(s, "4", 140);
         Assert.Equal(17, names.Length);
         AllFrom("EasyBlock", names.Take(3), 2);
         AllFrom("NormalBlock", names.Skip(3).Take(3), 0, 5);
