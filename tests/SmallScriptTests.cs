@@ -90,7 +90,7 @@ public class SmallScriptTests
             Engine.objects.Where(o => o.name.StartsWith("monster")).Select(o => o.name));
         Assert.Equal(new[] { "Generate", "monster1", "monster2" }, GUI.Buttons());
 
-        s.Do("click monster1", "wait 0.02");
+        s.Do("click monster1");
         Assert.Equal(new[] { "Generate", "monster2" }, GUI.Buttons());
         for (int i = 0; i < 5; i++) s.Do("click Generate");
         Assert.Equal(new[] { "Generate", "monster2", "monster3", "monster4", "monster5", "monster1", "monster6" }, GUI.Buttons());

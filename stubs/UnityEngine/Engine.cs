@@ -54,9 +54,16 @@ namespace UnityEngine
                 if (!coroutine.routine.MoveNext()) coroutines.Remove(coroutine);
             }
 
+            // A click is one more GUI event: what it changes shows when the frame is drawn after it.
+            bool clicking = GUI.clicked != null;
             GUI.drawn.Clear();
             ForEachBehaviour(b => b.started, "OnGUI");
             GUI.clicked = null;
+            if (clicking)
+            {
+                GUI.drawn.Clear();
+                ForEachBehaviour(b => b.started, "OnGUI");
+            }
 
             foreach (KeyValuePair<Object, double> entry in destroys.Where(d => d.Value <= now).ToArray())
             {
