@@ -48,6 +48,14 @@ public class Host
                 if (words.Length > 3) target.SendMessage(words[2], int.Parse(words[3]));
                 else target.SendMessage(words[2]);
                 break;
+            case "press":
+                GameObject pressed = Named(words[1]);
+                if (pressed == null) break;
+                Button button = pressed.GetComponent<Button>();
+                if (button.interactable) button.onClick.Invoke();
+                else output.WriteLine(words[1] + " is not interactable");
+                Engine.Step();
+                break;
             case "type":
                 GameObject field = Named(words[1]);
                 if (field != null) field.GetComponent<InputField>().text = rest2;

@@ -166,7 +166,7 @@ public static class Scenes
         game.BackBG1.SetActive(false);
 
         game.TagBtn = Ui("TagBtn", canvas, -350, -250);
-        With<Button>(game.TagBtn);
+        With<Button>(game.TagBtn).onClick.AddListener(() => game.CharChange(2));
         game.Item_Coin = Ui("Item_Coin", canvas, -250, 250);
         With<Image>(game.Item_Coin);
         game.Text_Gold = Label("GoldTxt", canvas);

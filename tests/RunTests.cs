@@ -89,7 +89,7 @@ public class RunTests
     [Fact]
     public void TheRestingPartnerIsHealedEveryTenSeconds()
     {
-        Session s = Session.InGame("u_char02_sel 2", "u_char01_up 3", "u_item01 1").Do("wait 2", "touch hurdle01", "wait 1", "call Player CharChange 2");
+        Session s = Session.InGame("u_char02_sel 2", "u_char01_up 3", "u_item01 1").Do("wait 2", "touch hurdle01", "wait 1", "press TagBtn");
         float resting = Hp(s, 1);
         s.Do("wait 6");
         Assert.Equal(resting, Hp(s, 1));
@@ -217,7 +217,7 @@ public class RunTests
     [Fact]
     public void TagSwapsWithAnItemAndLocksTheButtonForThreeSeconds()
     {
-        Session s = Session.InGame("u_char02_sel 2", "u_item01 2").Do("wait 1", "call Player CharChange 2", "wait 0.05");
+        Session s = Session.InGame("u_char02_sel 2", "u_item01 2").Do("wait 1", "press TagBtn", "wait 0.05");
         Assert.Equal("1", s.Get<Text>("ItemCount").text);
         Assert.Equal("Char02_Ingame", s.Get<Animator>("Player").runtimeAnimatorController.name);
         Assert.Equal("(-276, 183, 0)", s.Obj("rect1").transform.localPosition.ToString());
@@ -228,9 +228,14 @@ public class RunTests
         Assert.False(s.Obj("BackBG2").activeSelf);
         Assert.False(s.Get<Button>("TagBtn").interactable);
 
-        s.Do("wait 3");
+        s.Do("wait 1", "press TagBtn");
+        Assert.Equal(1, s.Count("TagBtn is not interactable"));
+        Assert.Equal("1", s.Get<Text>("ItemCount").text);
+        Assert.Equal("Char02_Ingame", s.Get<Animator>("Player").runtimeAnimatorController.name);
+
+        s.Do("wait 2");
         Assert.True(s.Get<Button>("TagBtn").interactable);
-        s.Do("call Player CharChange 2", "wait 0.05");
+        s.Do("press TagBtn", "wait 0.05");
         Assert.Equal("0", s.Get<Text>("ItemCount").text);
         Assert.Equal("(-300, 200, 0)", s.Obj("rect1").transform.localPosition.ToString());
         Assert.Equal("Char01_Ingame", s.Get<Animator>("Player").runtimeAnimatorController.name);
@@ -241,7 +246,7 @@ public class RunTests
     [InlineData("u_char02_sel 2", "u_item01 0", "0")]
     public void TagDoesNothingWithOneCharacterOrNoItems(string second, string items, string left)
     {
-        Session s = Session.InGame(second, items).Do("wait 1", "call Player CharChange 2", "wait 0.05");
+        Session s = Session.InGame(second, items).Do("wait 1", "press TagBtn", "wait 0.05");
         Assert.Equal(left, s.Get<Text>("ItemCount").text);
         Assert.Equal("Char01_Ingame", s.Get<Animator>("Player").runtimeAnimatorController.name);
         Assert.True(s.Get<Button>("TagBtn").interactable);
@@ -396,13 +401,13 @@ public class RunTests
     [Fact]
     public void ReplayAndLobbySaveTheItems()
     {
-        Session s = Session.InGame("u_char02_sel 2", "u_item01 2").Do("wait 1", "call Player CharChange 2", "call Player Pause", "call Player Replay", "wait 0.1");
+        Session s = Session.InGame("u_char02_sel 2", "u_item01 2").Do("wait 1", "press TagBtn", "call Player Pause", "call Player Replay", "wait 0.1");
         Assert.Equal("1", s.Pref("u_item01"));
         Assert.Equal(2, s.Count("loaded InGameScene"));
         Assert.Equal(1f, Time.timeScale);
         Assert.Equal("1", s.Get<Text>("ItemCount").text);
 
-        s.Do("wait 4", "call Player CharChange 2", "call Player MainGo", "wait 0.1");
+        s.Do("wait 4", "press TagBtn", "call Player MainGo", "wait 0.1");
         Assert.Equal("0", s.Pref("u_item01"));
         Assert.Equal(1, s.Count("LobbyScene was asked for: it is not part of this program"));
     }

@@ -85,7 +85,10 @@ namespace UnityEngine.UI
 
     public class Button : Behaviour
     {
+        public class ButtonClickedEvent : UnityEngine.Events.UnityEvent { }
+
         public bool interactable { get; set; } = true;
+        public ButtonClickedEvent onClick { get; set; } = new ButtonClickedEvent();
     }
 
     public class InputField : Behaviour
@@ -109,6 +112,20 @@ namespace UnityEngine.UI
             get { return valueField; }
             set { valueField = System.Math.Max(0f, System.Math.Min(maxValueField, value)); }
         }
+    }
+}
+
+namespace UnityEngine.Events
+{
+    public delegate void UnityAction();
+
+    /// <summary>The listeners that the inspector or a script adds, called in that order.</summary>
+    public class UnityEvent
+    {
+        readonly List<UnityAction> listeners = new List<UnityAction>();
+
+        public void AddListener(UnityAction call) { listeners.Add(call); }
+        public void Invoke() { foreach (UnityAction call in listeners.ToArray()) call(); }
     }
 }
 
