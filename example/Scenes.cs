@@ -238,7 +238,7 @@ public static class Scenes
     static void Login()
     {
         Login login = With<Login>(Obj("Login"));
-        login.url = "http://127.0.0.1:" + (Environment.GetEnvironmentVariable("LOGIN_PORT") ?? "8765") + "/fartwing/game_login.php";
+        login.url = "http://127.0.0.1:" + (Environment.GetEnvironmentVariable("LOGIN_PORT") ?? "8765") + "/game_login.php";
         GameObject canvas = Ui("Canvas");
         login.SetId(With<InputField>(Ui("IdInput", canvas, 0, 100)));
         login.SetPass(With<InputField>(Ui("PassInput", canvas, 0, 0)));
