@@ -401,7 +401,7 @@ public class ObjectManager : MonoBehaviour {
                     mapTotal++;
                     objIdx++;
                 }
-                else if (Global.u_stage_select == "4")
+                else if (Global.u_stage_select == "4" && objIdx < PoolAmount_A)
                 {
                     if (mapTotal == 16 || mapTotal == 28 || mapTotal == 40 || mapTotal == 52 || mapTotal == 64 || mapTotal == 76
                             || mapTotal == 88 || mapTotal == 100)

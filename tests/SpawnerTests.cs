@@ -154,6 +154,20 @@ public class SpawnerTests
     }
 
     [Fact]
+    public void PooledHellSpawnerTurnsToTheBonusSequenceWhenItsPoolIsUsedUp()
+    {
+        Session s = new Session("pref u_stage_select 4", "load IntroScene", "load ObjectManager");
+        GameObject[] pool = Engine.objects.Where(o => o.name.EndsWith("(Clone)")).ToArray();
+        Global.bonus_stage = "0";
+        s.Do("wait 1076");
+        Assert.False(pool[100].activeSelf);
+        string[] names = Session.Names(s.Spawns(40));
+        Assert.True(pool.All(o => o.activeSelf));
+        Assert.All(names.Take(5), n => Assert.StartsWith("BonusBlock", n));
+        Assert.Equal(new[] { "FinishLine", "FinishLine" }, names.Skip(5));
+    }
+
+    [Fact]
     public void BackgroundTilesScrollAtTheRunsSpeedAndLoop()
     {
         Session s = Session.InGame("u_char01_lv 10").Do("wait 1");
