@@ -257,7 +257,7 @@ public static class Scenes
         GameObject canvas = Ui("Canvas");
         move.healthBarSlider = With<Slider>(Ui("HealthBar", canvas));
         move.healthBarSlider.value = 1f;
-        move.gameOverText = Label("GameOverText", canvas);
+        move.gameOverText = Label("GameOverText", canvas, "Game Over", false);
     }
 
     static void SceneMove()

@@ -40,6 +40,8 @@ public class PlayerMove : MonoBehaviour {
             else
             {
                 Debug.Log("게임오버 ");
+                isGameOver = true;
+                gameOverText.gameObject.SetActive(true);
             }
     }    
 }

@@ -22,6 +22,11 @@ public class SmallScriptTests
         Assert.Equal(0f, s.Get<Slider>("HealthBar").value);
         Assert.Contains("게임오버", s.Output.ToString());
         Assert.InRange(s.Obj("Player").transform.position.x, 9.8f, 10.2f);
+        Assert.True(s.Obj("GameOverText").activeSelf);
+
+        s.Do("axis Horizontal 1", "wait 1");
+        Assert.Equal(1, s.Count("게임오버"));
+        Assert.InRange(s.Obj("Player").transform.position.x, 9.8f, 10.2f);
     }
 
     [Fact]
