@@ -5,7 +5,7 @@ using UnityEngine.UI;
 public class Login : MonoBehaviour {
 
 	InputField _id, _pass; 
-	public string url = "http://203.0.113.10/fartwing/game_login.php";
+	public string url = "https://203.0.113.10/fartwing/game_login.php";
 
 	public void SetId(InputField id){
 		this._id = id;
@@ -30,6 +30,6 @@ public class Login : MonoBehaviour {
 		WWW login = new WWW (url, loginData);
 		yield return login;
 
-		mylogin.text = login.text;
+		mylogin.text = string.IsNullOrEmpty (login.error) ? login.text : login.error;
 	}
 }
