@@ -16,7 +16,7 @@ public class GPGS : MonoBehaviour {
 	}
 
 	public void SendBoardScore(){
-		Social.ReportScore (long.Parse (Global.myrecord_score), leaderboardId, (bool success) => {
+		Social.ReportScore ((long)float.Parse (Global.myrecord_score), leaderboardId, (bool success) => {
 			Debug.Log ("GPGS SendBoardScore " + Global.myrecord_score + " " + (success ? "success" : "failed"));
 		});
 	}

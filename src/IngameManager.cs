@@ -202,6 +202,8 @@ public class IngameManager : MonoBehaviour {
         }
         else if (Global.u_stage_select == "4")
         {
+            Bgm.clip = Resources.Load("Sounds/Stage/STAGE 3") as AudioClip;
+            Bgm.Play();
             Sub_GUI.transform.Find("StageBg").GetComponent<Image>().sprite = Resources.Load<Sprite>("GUIImage/stage_hell");
             Sub_GUI.transform.Find("StageTxt").GetComponent<Text>().text = "Hell";
             Final_GUI.transform.Find("Canvas").transform.Find("stageBg").GetComponent<Image>().sprite = Resources.Load<Sprite>("GUIImage/stage_hell");
@@ -364,7 +366,8 @@ public class IngameManager : MonoBehaviour {
         PlayTime += Time.deltaTime;
 
         // Game over fires once, when both sliders reach 0; gameover_start keeps it from firing
-        // again each frame. health() can also call GameOver, so this guard covers only this path.
+        // again each frame. health() and StageClear call GameOver too, and GameOver sets
+        // gameover_start and isGameOver, so neither this path nor health() runs it again.
         if (healthBarSlider1.value <= 0 && healthBarSlider2.value <= 0 && gameover_start == false)
         {
             gameover_start = true;
@@ -373,7 +376,7 @@ public class IngameManager : MonoBehaviour {
 
         if (Application.platform == RuntimePlatform.Android)
         {
-            if (Input.GetKeyDown(KeyCode.Escape))
+            if (Input.GetKeyDown(KeyCode.Escape) && !isGameOver)
             {
                 if (SystemOpens == false)
                 {
@@ -968,19 +971,19 @@ public class IngameManager : MonoBehaviour {
             SoundPlay(3);
         }
         else if (collidingObject.gameObject.tag == "Eat_200") {
-            Score = Score + 100 * ScorePlus;
+            Score = Score + 200 * ScorePlus;
             collidingObject.gameObject.GetComponent<SpriteRenderer>().sprite = Resources.Load<Sprite>("Effect/A_DiaEffect");
             collidingObject.gameObject.GetComponent<Transform>().position = new Vector3(collidingObject.transform.position.x - 0.3f, collidingObject.transform.position.y, collidingObject.transform.position.z);
             SoundPlay(3);
         }
         else if (collidingObject.gameObject.tag == "Eat_300") {
-            Score = Score + 100 * ScorePlus;
+            Score = Score + 300 * ScorePlus;
             collidingObject.gameObject.GetComponent<SpriteRenderer>().sprite = Resources.Load<Sprite>("Effect/A_DiaEffect");
             collidingObject.gameObject.GetComponent<Transform>().position = new Vector3(collidingObject.transform.position.x - 0.3f, collidingObject.transform.position.y, collidingObject.transform.position.z);
             SoundPlay(3);
         }
         else if (collidingObject.gameObject.tag == "Eat_500") {
-            Score = Score + 100 * ScorePlus;
+            Score = Score + 500 * ScorePlus;
             collidingObject.gameObject.GetComponent<SpriteRenderer>().sprite = Resources.Load<Sprite>("Effect/A_DiaEffect");
             collidingObject.gameObject.GetComponent<Transform>().position = new Vector3(collidingObject.transform.position.x - 0.3f, collidingObject.transform.position.y, collidingObject.transform.position.z);
             SoundPlay(3);
@@ -991,11 +994,11 @@ public class IngameManager : MonoBehaviour {
             SoundPlay(5);
             if (PlayerChoice == 1)
             {
-                healthBarSlider1.value += 40;
+                healthBarSlider1.value += 30;
             }
             else
             {
-                healthBarSlider2.value += 40;
+                healthBarSlider2.value += 30;
             }
         }  
         else if (collidingObject.gameObject.tag == "Item_40")
@@ -1017,11 +1020,11 @@ public class IngameManager : MonoBehaviour {
             SoundPlay(5);
             if (PlayerChoice == 1)
             {
-                healthBarSlider1.value += 40;
+                healthBarSlider1.value += 60;
             }
             else
             {
-                healthBarSlider2.value += 40;
+                healthBarSlider2.value += 60;
             }
         }       
          
@@ -1387,14 +1390,16 @@ public class IngameManager : MonoBehaviour {
     }
 
     /// <summary>
-    /// This can run more than once per run (from Update, health() or StageClear). Play count and
-    /// best gold are guarded by count_first. Analytics counters, the best score and the new-record
-    /// sound are not guarded.
+    /// Called from Update, health() or StageClear. It sets gameover_start and isGameOver, so Update
+    /// and health() do not call it again, and the back key no longer pauses or resumes the run.
+    /// Play count and best gold are also guarded by count_first.
     /// </summary>
     public void GameOver()
     {
-        Final_GUI.transform.Find("Canvas").transform.Find("score").GetComponent<Text>().text = string.Format("{0:#,###}", Score).ToString();
-        Final_GUI.transform.Find("Canvas").transform.Find("CoinTxt").GetComponent<Text>().text = string.Format("{0:#,###}", golds).ToString();
+        gameover_start = true;
+        isGameOver = true;
+        Final_GUI.transform.Find("Canvas").transform.Find("score").GetComponent<Text>().text = string.Format("{0:#,##0}", Score).ToString();
+        Final_GUI.transform.Find("Canvas").transform.Find("CoinTxt").GetComponent<Text>().text = string.Format("{0:#,##0}", golds).ToString();
         if (stageClear)
         {
             FinishGUI.transform.Find("gameover").gameObject.SetActive(false);
@@ -1423,9 +1428,8 @@ public class IngameManager : MonoBehaviour {
             count_first = true;
         }
 
-        // Score is a float, and the stored best is read with int.Parse. A best score saved with a
-        // decimal part would fail to parse the next time.
-        if (Score > int.Parse(Global.myrecord_score))
+        // Score is a float, so the stored best may have a decimal part and is read as a float.
+        if (Score > float.Parse(Global.myrecord_score))
         {
             Global.myrecord_score = Score.ToString();
             PlayerPrefs.SetString("myrecord_score", Global.myrecord_score);
@@ -1685,9 +1689,10 @@ public class IngameManager : MonoBehaviour {
         FinishGUI.SetActive(true);
         game_finish = true;
         // A new interstitial is requested only if the one made in Awake is not ready. Each request
-        // builds a new ad object.
+        // builds a new ad object, so the old one is destroyed first.
         if (!interstitial.IsLoaded())
         {
+            interstitial.Destroy();
             RequestInterstitial();
         }
     }

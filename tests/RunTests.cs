@@ -20,7 +20,7 @@ public class RunTests
     [InlineData("1", "Easy", "stage_easy", "BackGround1", "EasyStage", "STAGE 1")]
     [InlineData("2", "Normal", "stage_Nomal", "BackGround2", "NormalStage", "STAGE 2")]
     [InlineData("3", "Hard", "stage_hard", "BackGround3", "HardStage", "STAGE 3")]
-    [InlineData("4", "Hell", "stage_hell", "BackGround4", "HellStage", null)]
+    [InlineData("4", "Hell", "stage_hell", "BackGround4", "HellStage", "STAGE 3")]
     public void RunSetupFollowsTheStage(string stage, string label, string sprite, string background, string stageObj, string music)
     {
         Session s = Session.InGame("u_stage_select " + stage);
@@ -32,8 +32,8 @@ public class RunTests
         Assert.Equal(new[] { background }, Shown(s, "StageBG"));
         Assert.Equal(new[] { stageObj }, Shown(s, "StageObj"));
         AudioSource bgm = s.Get<AudioSource>("Bgm");
-        Assert.Equal(music, bgm.clip == null ? null : bgm.clip.name);
-        Assert.Equal(music != null, bgm.isPlaying);
+        Assert.Equal(music, bgm.clip.name);
+        Assert.True(bgm.isPlaying);
     }
 
     [Fact]
@@ -285,7 +285,7 @@ public class RunTests
         Assert.Equal(new[] { "HellStage" }, Shown(s, "StageObj"));
         Assert.False(s.Obj("Player/FeverEffect").activeSelf);
         Assert.Equal("STAGE 3", s.Get<AudioSource>("Bgm").clip.name);
-        Assert.Equal(1, s.Count("play STAGE 3"));
+        Assert.Equal(2, s.Count("play STAGE 3"));
         Assert.False(s.Obj("FinishGUI").activeSelf);
         float hp = Hp(s, 1);
         s.Do("wait 1");
@@ -353,13 +353,28 @@ public class RunTests
     }
 
     [Fact]
-    public void GoldAndPlayCountAreAddedOnceWhenGameOverRunsTwice()
+    public void LosingBothCharactersEndsTheRunOnceWhicheverFrameTheLastHitLandsOn()
     {
-        Session s = Session.InGame("u_char02_sel 2").Do("wait 2", "touch GoldCoin",
-            "touch hurdle01", "wait 2", "touch hurdle01", "wait 2", "touch hurdle01", "wait 2", "touch hurdle01", "wait 0.5");
-        Assert.True(s.Obj("FinishGUI/gameover").activeSelf);
-        Assert.Equal("2020", s.Pref("u_gold"));
-        Assert.Equal("1", s.Pref("myrecord_play"));
+        // Health ticks every sixth frame, so one of these six runs ends on a frame with a tick.
+        for (int frame = 0; frame < 6; frame++)
+        {
+            Session s = Session.InGame("u_char02_sel 2").Do("wait 2", "touch GoldCoin", "touch hurdle01", "wait 2",
+                "touch hurdle01", "wait 2", "touch hurdle01", "wait " + (2 + frame / 60f), "touch hurdle01", "wait 0.5");
+            Assert.True(s.Obj("FinishGUI/gameover").activeSelf);
+            Assert.Equal("2020", s.Pref("u_gold"));
+            Assert.Equal("1", s.Pref("myrecord_play"));
+            Assert.Equal("1", s.Pref("IGA_PlayGame1"));
+            Assert.Equal(1, Adbrix.sent.Count(e => e == "retention Play_easy1"));
+        }
+    }
+
+    [Fact]
+    public void AStoredBestScoreWithADecimalPartIsReadAtTheRunsEnd()
+    {
+        Session s = Session.InGame("myrecord_score 120.5").Do("wait 0.5", "touch FinishLine");
+        Assert.True(s.Obj("FinishGUI").activeSelf);
+        Assert.False(s.Obj("Final_GUI/Canvas/newrecord").activeSelf);
+        Assert.Equal("120.5", s.Pref("myrecord_score"));
     }
 
     [Fact]
@@ -396,6 +411,11 @@ public class RunTests
         s.Do("key Escape");
         Assert.False(s.Obj("Pause_GUI").activeSelf);
         Assert.Equal(1f, Time.timeScale);
+
+        s.Do("touch FinishLine", "key Escape", "key Escape", "wait 1");
+        Assert.False(s.Obj("Pause_GUI").activeSelf);
+        Assert.Equal(0f, Time.timeScale);
+        Assert.Equal("1", s.Pref("IGA_PlayGame1"));
     }
 
     [Fact]
