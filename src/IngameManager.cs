@@ -250,15 +250,15 @@ public class IngameManager : MonoBehaviour {
         // Animator controllers are named "Char0N_Ingame", so a character id must be one digit.
         animator.runtimeAnimatorController = Resources.Load("Char0" + CharChoice1 + "_Ingame") as RuntimeAnimatorController;
         rect1.transform.Find("Char01").GetComponent<Image>().sprite = Resources.Load<Sprite>("GUIImage/HpChar0" + CharChoice1);
-        // num is the bar width scale: at level 5 it is 1 + 0.07 × 4 = 1.28. The background is
+        // barScale1 is the bar width scale: at level 5 it is 1 + 0.07 × 4 = 1.28. The background is
         // drawn 0.06 shorter.
-        float num = 1f + 0.07f * (char01_lv - 1);
+        float barScale1 = 1f + 0.07f * (char01_lv - 1);
         healthBarSlider1.maxValue = HpValue[char01_lv - 1];
         healthBarSlider1.value = HpValue[char01_lv - 1];
-        healthBarSlider1.transform.Find("Background").GetComponent<RectTransform>().localScale = new Vector3(num - 0.06f, 1f, 1f);
-        healthBarSlider1.transform.Find("Fill Area").GetComponent<RectTransform>().localScale = new Vector3(num, 1f, 1f);
-        healthBarSlider1.transform.Find("Handle Slide Area").GetComponent<RectTransform>().localScale = new Vector3(num, 1f, 1f);
-        healthBarSlider1.transform.Find("BackBg1").transform.Find("Panel2").GetComponent<RectTransform>().localScale = new Vector3(num, 1f, 1f);
+        healthBarSlider1.transform.Find("Background").GetComponent<RectTransform>().localScale = new Vector3(barScale1 - 0.06f, 1f, 1f);
+        healthBarSlider1.transform.Find("Fill Area").GetComponent<RectTransform>().localScale = new Vector3(barScale1, 1f, 1f);
+        healthBarSlider1.transform.Find("Handle Slide Area").GetComponent<RectTransform>().localScale = new Vector3(barScale1, 1f, 1f);
+        healthBarSlider1.transform.Find("BackBg1").transform.Find("Panel2").GetComponent<RectTransform>().localScale = new Vector3(barScale1, 1f, 1f);
         
 
 
@@ -268,13 +268,13 @@ public class IngameManager : MonoBehaviour {
         {
             rect2.transform.Find("Char02").GetComponent<Image>().sprite = Resources.Load<Sprite>("GUIImage/HpChar0" + CharChoice2);
             CurrentChar(2);
-            float num2 = 1f + 0.07f * (char02_lv - 1);
+            float barScale2 = 1f + 0.07f * (char02_lv - 1);
             healthBarSlider2.maxValue = HpValue[char02_lv - 1];
             healthBarSlider2.value = HpValue[char02_lv - 1];
-            healthBarSlider2.transform.Find("Background").GetComponent<RectTransform>().localScale = new Vector3(num2 - 0.06f, 1f, 1f);
-            healthBarSlider2.transform.Find("Fill Area").GetComponent<RectTransform>().localScale = new Vector3(num2, 1f, 1f);
-            healthBarSlider2.transform.Find("Handle Slide Area").GetComponent<RectTransform>().localScale = new Vector3(num2, 1f, 1f);
-            healthBarSlider2.transform.Find("BackBg2").transform.Find("Panel").GetComponent<RectTransform>().localScale = new Vector3(num2, 1f, 1f);
+            healthBarSlider2.transform.Find("Background").GetComponent<RectTransform>().localScale = new Vector3(barScale2 - 0.06f, 1f, 1f);
+            healthBarSlider2.transform.Find("Fill Area").GetComponent<RectTransform>().localScale = new Vector3(barScale2, 1f, 1f);
+            healthBarSlider2.transform.Find("Handle Slide Area").GetComponent<RectTransform>().localScale = new Vector3(barScale2, 1f, 1f);
+            healthBarSlider2.transform.Find("BackBg2").transform.Find("Panel").GetComponent<RectTransform>().localScale = new Vector3(barScale2, 1f, 1f);
         }
         else
         {
@@ -585,19 +585,19 @@ public class IngameManager : MonoBehaviour {
         }
         else
         {
-            Text_score.text = string.Format("{0:#,###}", Score).ToString();
+            Text_score.text = string.Format("{0:#,###}", Score);
         }
 
 		if (golds == 0) {
 			Text_Gold.text = "0";
 		}
 		else{
-			Text_Gold.text = string.Format ("{0:#,###}", golds).ToString();
+			Text_Gold.text = string.Format ("{0:#,###}", golds);
 		}
         // The meter grows by Speed per second of scaled time, so it stops while paused (timeScale
         // 0).
         Meter += Time.deltaTime * Speed;
-        Text_Meter.text = string.Format("{0:#,###}M", Meter).ToString();
+        Text_Meter.text = string.Format("{0:#,###}M", Meter);
 
         if (!isGameOver)           
         {
@@ -688,7 +688,7 @@ public class IngameManager : MonoBehaviour {
                 }
             }
 
-            item3_count.text = string.Format("{0}", items3).ToString();
+            item3_count.text = string.Format("{0}", items3);
         }
 
         if (GB2.isClick_Gas)
@@ -1042,30 +1042,30 @@ public class IngameManager : MonoBehaviour {
 			// two match only because Awake copies one into the other.
 			if(int.Parse(Global.u_char01_sel) == 1){
 				if (type == 1) {
-					Player.GetComponent<SpriteRenderer> ().sprite = (Sprite)Resources.Load<Sprite> ("Character/01_Hero/H_FireSkull");
+					Player.GetComponent<SpriteRenderer> ().sprite = Resources.Load<Sprite> ("Character/01_Hero/H_FireSkull");
 				} else { 
-					Player.GetComponent<SpriteRenderer> ().sprite = (Sprite)Resources.Load<Sprite> ("Character/01_Hero/D_FireDemage");
+					Player.GetComponent<SpriteRenderer> ().sprite = Resources.Load<Sprite> ("Character/01_Hero/D_FireDemage");
 				}
 			}
 			else if(int.Parse(Global.u_char01_sel) == 2){
 				if (type == 1) {
-					Player.GetComponent<SpriteRenderer> ().sprite = (Sprite)Resources.Load<Sprite> ("Character/02_Heroine/H_BikiSkull");
+					Player.GetComponent<SpriteRenderer> ().sprite = Resources.Load<Sprite> ("Character/02_Heroine/H_BikiSkull");
 				} else { 
-					Player.GetComponent<SpriteRenderer> ().sprite = (Sprite)Resources.Load<Sprite> ("Character/02_Heroine/D_BikiDamage");
+					Player.GetComponent<SpriteRenderer> ().sprite = Resources.Load<Sprite> ("Character/02_Heroine/D_BikiDamage");
 				}
 			}
 			else if(int.Parse(Global.u_char01_sel) == 3){
 				if (type == 1) {
-					Player.GetComponent<SpriteRenderer> ().sprite = (Sprite)Resources.Load<Sprite> ("Character/03_Prisoner/H_PrisonerSkull");
+					Player.GetComponent<SpriteRenderer> ().sprite = Resources.Load<Sprite> ("Character/03_Prisoner/H_PrisonerSkull");
 				} else { 
-					Player.GetComponent<SpriteRenderer> ().sprite = (Sprite)Resources.Load<Sprite> ("Character/03_Prisoner/D_PrisonerDamage");
+					Player.GetComponent<SpriteRenderer> ().sprite = Resources.Load<Sprite> ("Character/03_Prisoner/D_PrisonerDamage");
 				}
 			}
 			else if(int.Parse(Global.u_char01_sel) == 4){
 				if (type == 1) {
-					Player.GetComponent<SpriteRenderer> ().sprite = (Sprite)Resources.Load<Sprite> ("Character/04_baby/H_BabySkull");
+					Player.GetComponent<SpriteRenderer> ().sprite = Resources.Load<Sprite> ("Character/04_baby/H_BabySkull");
 				} else { 
-					Player.GetComponent<SpriteRenderer> ().sprite = (Sprite)Resources.Load<Sprite> ("Character/04_baby/D_BabyDamage");
+					Player.GetComponent<SpriteRenderer> ().sprite = Resources.Load<Sprite> ("Character/04_baby/D_BabyDamage");
 				}
 			}
 			if (type == 3) {
@@ -1082,30 +1082,30 @@ public class IngameManager : MonoBehaviour {
             Player.gameObject.GetComponent<Animator>().enabled = false;
 			if(int.Parse(Global.u_char02_sel) == 1){
 				if (type == 1) {
-					Player.GetComponent<SpriteRenderer> ().sprite = (Sprite)Resources.Load<Sprite> ("Character/01_Hero/H_FireSkull");
+					Player.GetComponent<SpriteRenderer> ().sprite = Resources.Load<Sprite> ("Character/01_Hero/H_FireSkull");
 				} else { 
-					Player.GetComponent<SpriteRenderer> ().sprite = (Sprite)Resources.Load<Sprite> ("Character/01_Hero/D_FireDemage");
+					Player.GetComponent<SpriteRenderer> ().sprite = Resources.Load<Sprite> ("Character/01_Hero/D_FireDemage");
 				}
 			}
 			else if(int.Parse(Global.u_char02_sel) == 2){
 				if (type == 1) {
-					Player.GetComponent<SpriteRenderer> ().sprite = (Sprite)Resources.Load<Sprite> ("Character/02_Heroine/H_BikiSkull");
+					Player.GetComponent<SpriteRenderer> ().sprite = Resources.Load<Sprite> ("Character/02_Heroine/H_BikiSkull");
 				} else { 
-					Player.GetComponent<SpriteRenderer> ().sprite = (Sprite)Resources.Load<Sprite> ("Character/02_Heroine/D_BikiDamage");
+					Player.GetComponent<SpriteRenderer> ().sprite = Resources.Load<Sprite> ("Character/02_Heroine/D_BikiDamage");
 				}
 			}
 			else if(int.Parse(Global.u_char02_sel) == 3){
 				if (type == 1) {
-					Player.GetComponent<SpriteRenderer> ().sprite = (Sprite)Resources.Load<Sprite> ("Character/03_Prisoner/H_PrisonerSkull");
+					Player.GetComponent<SpriteRenderer> ().sprite = Resources.Load<Sprite> ("Character/03_Prisoner/H_PrisonerSkull");
 				} else { 
-					Player.GetComponent<SpriteRenderer> ().sprite = (Sprite)Resources.Load<Sprite> ("Character/03_Prisoner/D_PrisonerDamage");
+					Player.GetComponent<SpriteRenderer> ().sprite = Resources.Load<Sprite> ("Character/03_Prisoner/D_PrisonerDamage");
 				}
 			}
 			else if(int.Parse(Global.u_char02_sel) == 4){
 				if (type == 1) {
-					Player.GetComponent<SpriteRenderer> ().sprite = (Sprite)Resources.Load<Sprite> ("Character/04_baby/H_BabySkull");
+					Player.GetComponent<SpriteRenderer> ().sprite = Resources.Load<Sprite> ("Character/04_baby/H_BabySkull");
 				} else { 
-					Player.GetComponent<SpriteRenderer> ().sprite = (Sprite)Resources.Load<Sprite> ("Character/04_baby/D_BabyDamage");
+					Player.GetComponent<SpriteRenderer> ().sprite = Resources.Load<Sprite> ("Character/04_baby/D_BabyDamage");
 				}
 			}
 			if (type == 3) {
@@ -1312,9 +1312,9 @@ public class IngameManager : MonoBehaviour {
             {
                 // The stored score is replaced by this run's score, not added to it.
                 Global.u_score = Score.ToString();
-                int num2 = int.Parse(Global.u_gold);
-                num2 += golds;
-                Global.u_gold = num2.ToString();
+                int totalGold = int.Parse(Global.u_gold);
+                totalGold += golds;
+                Global.u_gold = totalGold.ToString();
                 coin_count = true;
             }
             PlayerPrefs.SetString("u_score", Global.u_score);
@@ -1398,8 +1398,8 @@ public class IngameManager : MonoBehaviour {
     {
         gameover_start = true;
         isGameOver = true;
-        Final_GUI.transform.Find("Canvas").transform.Find("score").GetComponent<Text>().text = string.Format("{0:#,##0}", Score).ToString();
-        Final_GUI.transform.Find("Canvas").transform.Find("CoinTxt").GetComponent<Text>().text = string.Format("{0:#,##0}", golds).ToString();
+        Final_GUI.transform.Find("Canvas").transform.Find("score").GetComponent<Text>().text = string.Format("{0:#,##0}", Score);
+        Final_GUI.transform.Find("Canvas").transform.Find("CoinTxt").GetComponent<Text>().text = string.Format("{0:#,##0}", golds);
         if (stageClear)
         {
             FinishGUI.transform.Find("gameover").gameObject.SetActive(false);
