@@ -52,7 +52,7 @@ public class ObjectManager : MonoBehaviour {
 
         for (int i = 0; i < PoolAmount_A ; ++i)
         {
-            GameObject homong = null;
+            GameObject block = null;
 
             if (Global.u_stage_select == "1")
             {
@@ -61,7 +61,7 @@ public class ObjectManager : MonoBehaviour {
                 if (i == 4)
                 {
                     randomMap = 2;
-                    homong = (GameObject)Instantiate(EasyBlock[randomMap], new Vector3(transform.position.x, Yvalue, transform.position.z), Quaternion.identity); //Blocks
+                    block = (GameObject)Instantiate(EasyBlock[randomMap], new Vector3(transform.position.x, Yvalue, transform.position.z), Quaternion.identity); //Blocks
                 }
                 else
                 {
@@ -69,11 +69,11 @@ public class ObjectManager : MonoBehaviour {
 
                     if (randomMap == 2)
                     {
-                        homong = (GameObject)Instantiate(EasyBlock[randomMap - 1], new Vector3(transform.position.x, Yvalue, transform.position.z), Quaternion.identity); //Blocks
+                        block = (GameObject)Instantiate(EasyBlock[randomMap - 1], new Vector3(transform.position.x, Yvalue, transform.position.z), Quaternion.identity); //Blocks
                     }
                     else
                     {
-                        homong = (GameObject)Instantiate(EasyBlock[randomMap], new Vector3(transform.position.x, Yvalue, transform.position.z), Quaternion.identity); //Blocks
+                        block = (GameObject)Instantiate(EasyBlock[randomMap], new Vector3(transform.position.x, Yvalue, transform.position.z), Quaternion.identity); //Blocks
                     }
                 }
             }
@@ -86,16 +86,16 @@ public class ObjectManager : MonoBehaviour {
                     randomMap = Random.Range(0, EasyBlock.Length);
                     if (randomMap == 2 && hpItem == 0)
                     {
-                        homong = (GameObject)Instantiate(EasyBlock[randomMap], new Vector3(transform.position.x, Yvalue, transform.position.z), Quaternion.identity); //Blocks
+                        block = (GameObject)Instantiate(EasyBlock[randomMap], new Vector3(transform.position.x, Yvalue, transform.position.z), Quaternion.identity); //Blocks
                         hpItem++;
                     }
                     else if (randomMap == 2 && hpItem != 0)
                     {
-                        homong = (GameObject)Instantiate(EasyBlock[randomMap - 1], new Vector3(transform.position.x, Yvalue, transform.position.z), Quaternion.identity); //Blocks
+                        block = (GameObject)Instantiate(EasyBlock[randomMap - 1], new Vector3(transform.position.x, Yvalue, transform.position.z), Quaternion.identity); //Blocks
                     }
                     else
                     {
-                        homong = (GameObject)Instantiate(EasyBlock[randomMap], new Vector3(transform.position.x, Yvalue, transform.position.z), Quaternion.identity); //Blocks
+                        block = (GameObject)Instantiate(EasyBlock[randomMap], new Vector3(transform.position.x, Yvalue, transform.position.z), Quaternion.identity); //Blocks
                     }
                 }
                 else
@@ -113,7 +113,7 @@ public class ObjectManager : MonoBehaviour {
                         {
                             randomMap = 5;
                         }
-                        homong = (GameObject)Instantiate(NormalBlock[randomMap], new Vector3(transform.position.x, Yvalue, transform.position.z), Quaternion.identity); //Blocks
+                        block = (GameObject)Instantiate(NormalBlock[randomMap], new Vector3(transform.position.x, Yvalue, transform.position.z), Quaternion.identity); //Blocks
                         hpItem++;
                     }
                     else
@@ -121,11 +121,11 @@ public class ObjectManager : MonoBehaviour {
                         randomMap = Random.Range(0, NormalBlock.Length);
                         if (randomMap == 0 || randomMap == 5)
                         {
-                            homong = (GameObject)Instantiate(NormalBlock[randomMap + 1], new Vector3(transform.position.x, Yvalue, transform.position.z), Quaternion.identity); //Blocks
+                            block = (GameObject)Instantiate(NormalBlock[randomMap + 1], new Vector3(transform.position.x, Yvalue, transform.position.z), Quaternion.identity); //Blocks
                         }
                         else
                         {
-                            homong = (GameObject)Instantiate(NormalBlock[randomMap], new Vector3(transform.position.x, Yvalue, transform.position.z), Quaternion.identity); //Blocks
+                            block = (GameObject)Instantiate(NormalBlock[randomMap], new Vector3(transform.position.x, Yvalue, transform.position.z), Quaternion.identity); //Blocks
                         }
                     }
                 }
@@ -147,7 +147,7 @@ public class ObjectManager : MonoBehaviour {
                         {
                             randomMap = 5;
                         }
-                        homong = (GameObject)Instantiate(NormalBlock[randomMap], new Vector3(transform.position.x, Yvalue, transform.position.z), Quaternion.identity); //Blocks
+                        block = (GameObject)Instantiate(NormalBlock[randomMap], new Vector3(transform.position.x, Yvalue, transform.position.z), Quaternion.identity); //Blocks
                         hpItem++;
                     }
                     else
@@ -155,11 +155,11 @@ public class ObjectManager : MonoBehaviour {
                         randomMap = Random.Range(0, NormalBlock.Length);
                         if (randomMap == 0 || randomMap == 5)
                         {
-                            homong = (GameObject)Instantiate(NormalBlock[randomMap + 1], new Vector3(transform.position.x, Yvalue, transform.position.z), Quaternion.identity); //Blocks
+                            block = (GameObject)Instantiate(NormalBlock[randomMap + 1], new Vector3(transform.position.x, Yvalue, transform.position.z), Quaternion.identity); //Blocks
                         }
                         else
                         {
-                            homong = (GameObject)Instantiate(NormalBlock[randomMap], new Vector3(transform.position.x, Yvalue, transform.position.z), Quaternion.identity); //Blocks
+                            block = (GameObject)Instantiate(NormalBlock[randomMap], new Vector3(transform.position.x, Yvalue, transform.position.z), Quaternion.identity); //Blocks
                         }
                     }
                 }
@@ -176,7 +176,7 @@ public class ObjectManager : MonoBehaviour {
                         {
                             randomMap = 14;
                         }
-                        homong = (GameObject)Instantiate(HardBlock[randomMap], new Vector3(transform.position.x, Yvalue, transform.position.z), Quaternion.identity); //Blocks
+                        block = (GameObject)Instantiate(HardBlock[randomMap], new Vector3(transform.position.x, Yvalue, transform.position.z), Quaternion.identity); //Blocks
                         hpItem++;
                     }
                     else if(i == 17)
@@ -190,7 +190,7 @@ public class ObjectManager : MonoBehaviour {
                         {
                             randomMap = 18;
                         }
-                        homong = (GameObject)Instantiate(HardBlock[randomMap], new Vector3(transform.position.x, Yvalue, transform.position.z), Quaternion.identity); //Blocks
+                        block = (GameObject)Instantiate(HardBlock[randomMap], new Vector3(transform.position.x, Yvalue, transform.position.z), Quaternion.identity); //Blocks
                         hpItem++;
                     }
                     else
@@ -198,11 +198,11 @@ public class ObjectManager : MonoBehaviour {
                         randomMap = Random.Range(0, HardBlock.Length);
                         if (randomMap == 7 || randomMap == 14 || randomMap == 18)
                         {
-                            homong = (GameObject)Instantiate(HardBlock[randomMap + 1], new Vector3(transform.position.x, Yvalue, transform.position.z), Quaternion.identity); //Blocks
+                            block = (GameObject)Instantiate(HardBlock[randomMap + 1], new Vector3(transform.position.x, Yvalue, transform.position.z), Quaternion.identity); //Blocks
                         }
                         else
                         {
-                            homong = (GameObject)Instantiate(HardBlock[randomMap], new Vector3(transform.position.x, Yvalue, transform.position.z), Quaternion.identity); //Blocks
+                            block = (GameObject)Instantiate(HardBlock[randomMap], new Vector3(transform.position.x, Yvalue, transform.position.z), Quaternion.identity); //Blocks
                         }
                     }
                 }
@@ -216,7 +216,7 @@ public class ObjectManager : MonoBehaviour {
                     {
                         randomMap = 3;
                     }
-                    homong = (GameObject)Instantiate(EasyBlock[randomMap], new Vector3(transform.position.x, Yvalue, transform.position.z), Quaternion.identity); //Blocks
+                    block = (GameObject)Instantiate(EasyBlock[randomMap], new Vector3(transform.position.x, Yvalue, transform.position.z), Quaternion.identity); //Blocks
                 }
                 else if (i <= 5)
                 {
@@ -226,7 +226,7 @@ public class ObjectManager : MonoBehaviour {
                     {
                         randomMap++;
                     }
-                    homong = (GameObject)Instantiate(NormalBlock[randomMap], new Vector3(transform.position.x, Yvalue, transform.position.z), Quaternion.identity); //Blocks
+                    block = (GameObject)Instantiate(NormalBlock[randomMap], new Vector3(transform.position.x, Yvalue, transform.position.z), Quaternion.identity); //Blocks
 
                 }
                 else if (i <= 9)
@@ -236,7 +236,7 @@ public class ObjectManager : MonoBehaviour {
                     {
                         randomMap = randomMap + 1;
                     }
-                    homong = (GameObject)Instantiate(HardBlock[randomMap], new Vector3(transform.position.x, Yvalue, transform.position.z), Quaternion.identity); //Blocks
+                    block = (GameObject)Instantiate(HardBlock[randomMap], new Vector3(transform.position.x, Yvalue, transform.position.z), Quaternion.identity); //Blocks
                 }
                 else if (i <= 15)
                 {
@@ -250,14 +250,14 @@ public class ObjectManager : MonoBehaviour {
                     {
                         randomMap++;
                     }
-                    homong = (GameObject)Instantiate(HellBlock[randomMap], new Vector3(transform.position.x, Yvalue, transform.position.z), Quaternion.identity); //Blocks
+                    block = (GameObject)Instantiate(HellBlock[randomMap], new Vector3(transform.position.x, Yvalue, transform.position.z), Quaternion.identity); //Blocks
                 }
                 else if (i == 16 || i == 28 || i == 40 || i == 52 || i == 64 || i == 76 || i == 88 || i == 100)
                 {
                     if (i == 16)
                     {
                         int randomMap = 2;
-                        homong = (GameObject)Instantiate(EasyBlock[randomMap], new Vector3(transform.position.x, Yvalue, transform.position.z), Quaternion.identity); //Blocks
+                        block = (GameObject)Instantiate(EasyBlock[randomMap], new Vector3(transform.position.x, Yvalue, transform.position.z), Quaternion.identity); //Blocks
                     }
                     else if (i == 28)
                     {
@@ -270,7 +270,7 @@ public class ObjectManager : MonoBehaviour {
                         {
                             randomMap = 5;
                         }
-                        homong = (GameObject)Instantiate(NormalBlock[randomMap], new Vector3(transform.position.x, Yvalue, transform.position.z), Quaternion.identity); //Blocks
+                        block = (GameObject)Instantiate(NormalBlock[randomMap], new Vector3(transform.position.x, Yvalue, transform.position.z), Quaternion.identity); //Blocks
                     }
                     else if (i == 40)
                     {
@@ -287,7 +287,7 @@ public class ObjectManager : MonoBehaviour {
                         {
                             randomMap = 18;
                         }
-                        homong = (GameObject)Instantiate(HardBlock[randomMap], new Vector3(transform.position.x, Yvalue, transform.position.z), Quaternion.identity); //Blocks
+                        block = (GameObject)Instantiate(HardBlock[randomMap], new Vector3(transform.position.x, Yvalue, transform.position.z), Quaternion.identity); //Blocks
                     }
                     else
                     {
@@ -304,7 +304,7 @@ public class ObjectManager : MonoBehaviour {
                         {
                             randomMap = 6;
                         }
-                        homong = (GameObject)Instantiate(HellBlock[randomMap], new Vector3(transform.position.x, Yvalue, transform.position.z), Quaternion.identity); //Blocks
+                        block = (GameObject)Instantiate(HellBlock[randomMap], new Vector3(transform.position.x, Yvalue, transform.position.z), Quaternion.identity); //Blocks
                     }
                 }
                 else
@@ -318,7 +318,7 @@ public class ObjectManager : MonoBehaviour {
                         {
                             randomMap_normal++;
                         }
-                        homong = (GameObject)Instantiate(NormalBlock[randomMap_normal], new Vector3(transform.position.x, Yvalue, transform.position.z), Quaternion.identity); //Blocks
+                        block = (GameObject)Instantiate(NormalBlock[randomMap_normal], new Vector3(transform.position.x, Yvalue, transform.position.z), Quaternion.identity); //Blocks
                     }
                     else if (randomMap == 1)
                     {
@@ -328,7 +328,7 @@ public class ObjectManager : MonoBehaviour {
                         {
                             randomMap_hard++;
                         }
-                        homong = (GameObject)Instantiate(HardBlock[randomMap_hard], new Vector3(transform.position.x, Yvalue, transform.position.z), Quaternion.identity); //Blocks
+                        block = (GameObject)Instantiate(HardBlock[randomMap_hard], new Vector3(transform.position.x, Yvalue, transform.position.z), Quaternion.identity); //Blocks
                     }
                     else
                     {
@@ -337,13 +337,13 @@ public class ObjectManager : MonoBehaviour {
                         {
                             randomMap_hell++;
                         }
-                        homong = (GameObject)Instantiate(HellBlock[randomMap_hell], new Vector3(transform.position.x, Yvalue, transform.position.z), Quaternion.identity); //Blocks
+                        block = (GameObject)Instantiate(HellBlock[randomMap_hell], new Vector3(transform.position.x, Yvalue, transform.position.z), Quaternion.identity); //Blocks
                     }
 
                 }
             }
-            homong.SetActive(false);
-            PoolObjs_A.Add(homong);
+            block.SetActive(false);
+            PoolObjs_A.Add(block);
         }
     }
 
@@ -413,19 +413,19 @@ public class ObjectManager : MonoBehaviour {
                             if (bonusTotal <= 4)
                             {
                                 int randomItem = Random.Range(0, BonusBlock.Length);
-                                GameObject itemManager = (GameObject)Instantiate(BonusBlock[randomItem], new Vector3(transform.position.x, Yvalue, transform.position.z), Quaternion.identity); //Blocks
+                                Instantiate(BonusBlock[randomItem], new Vector3(transform.position.x, Yvalue, transform.position.z), Quaternion.identity); //Blocks
                                 bonusTotal++;
                             }
                             else
                             {
-                                GameObject itemLine = (GameObject)Instantiate(LineBlock[1], new Vector3(transform.position.x - 502.0f, Yvalue - 365.0f, transform.position.z), Quaternion.identity);
+                                Instantiate(LineBlock[1], new Vector3(transform.position.x - 502.0f, Yvalue - 365.0f, transform.position.z), Quaternion.identity);
                                 mapTotal++;
                             }
                         }
                         if (bonusTotal == 0)
                         {
                             Debug.Log("스타트 " + transform.position.x + " " + Yvalue);
-                            GameObject itemLine_start = (GameObject)Instantiate(LineBlock[0], new Vector3(transform.position.x - 502.0f, Yvalue - 365.0f, transform.position.z), Quaternion.identity);
+                            Instantiate(LineBlock[0], new Vector3(transform.position.x - 502.0f, Yvalue - 365.0f, transform.position.z), Quaternion.identity);
                             bonusTotal++;
                             nextTime = Time.time + 1f;
                         }
@@ -450,19 +450,19 @@ public class ObjectManager : MonoBehaviour {
                         if (bonusTotal <= 4)
                         {
                             int randomItem = Random.Range(0, BonusBlock.Length);
-                            GameObject itemManager = (GameObject)Instantiate(BonusBlock[randomItem], new Vector3(transform.position.x, Yvalue, transform.position.z), Quaternion.identity); //Blocks
+                            Instantiate(BonusBlock[randomItem], new Vector3(transform.position.x, Yvalue, transform.position.z), Quaternion.identity); //Blocks
                             bonusTotal++;
                         }
                         else
                         {
-                            GameObject itemLine = (GameObject)Instantiate(LineBlock[1], new Vector3(transform.position.x - 502.0f, Yvalue - 365.0f, transform.position.z), Quaternion.identity);
+                            Instantiate(LineBlock[1], new Vector3(transform.position.x - 502.0f, Yvalue - 365.0f, transform.position.z), Quaternion.identity);
                         }
                     }
 
                     if(bonusTotal == 0)
                         {
                             Debug.Log("스타트 " + transform.position.x + " " + Yvalue);
-                            GameObject itemLine_start = (GameObject)Instantiate(LineBlock[0], new Vector3(transform.position.x - 502.0f, Yvalue - 365.0f, transform.position.z), Quaternion.identity);
+                            Instantiate(LineBlock[0], new Vector3(transform.position.x - 502.0f, Yvalue - 365.0f, transform.position.z), Quaternion.identity);
                             bonusTotal++;
                             nextTime = Time.time + 1f;
                         }
