@@ -30,7 +30,6 @@ public class IntroManager : MonoBehaviour {
 	void Awake(){
 		
 		Global.u_id = PlayerPrefs.GetString ("u_id", "N/A");
-		Global.u_id = PlayerPrefs.GetString ("u_id", "N/A");
 		Global.u_name = PlayerPrefs.GetString ("u_name", "N/A");
 		Global.u_score = PlayerPrefs.GetString ("u_score", "N/A");
 		Global.u_gold = PlayerPrefs.GetString ("u_gold", "N/A");
