@@ -5,7 +5,7 @@ using UnityEngine.UI;
 using Xunit;
 using Adbrix = IgaworksUnityAOS.IgaworksUnityPluginAOS.Adbrix;
 
-// Jobs 1, 2 and 16: the intro screen, sign-in and the leaderboard, and Send on the tap button.
+// The intro screen, sign-in and the leaderboard, and Send on the tap button.
 public class IntroTests
 {
     [Fact]

@@ -4,7 +4,7 @@ using UnityEngine.UI;
 using Xunit;
 using Adbrix = IgaworksUnityAOS.IgaworksUnityPluginAOS.Adbrix;
 
-// Jobs 3 to 10: a run in InGameScene, from its setup to its end.
+// A run in InGameScene, from its setup to its end.
 public class RunTests
 {
     static float Hp(Session s, int n) { return s.Get<Slider>("HealthBar" + n).value; }

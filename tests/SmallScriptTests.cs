@@ -5,7 +5,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-// Jobs 14 to 19: PlayerMove, SceneMove, Shuriken, Login against the login server stand-in, and the
+// PlayerMove, SceneMove, Shuriken, Login against the login server stand-in, and the
 // monster pool in Main.
 public class SmallScriptTests
 {

@@ -3,7 +3,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-// Jobs 11 to 13: the block spawner (ObjectManager1), the pooled spawner (ObjectManager) and the
+// The block spawner (ObjectManager1), the pooled spawner (ObjectManager) and the
 // scrolling background (RoofScroll).
 public class SpawnerTests
 {
