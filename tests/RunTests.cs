@@ -14,7 +14,7 @@ public class RunTests
         return s.Obj(parent).transform.Cast<Transform>().Where(t => t.gameObject.activeSelf).Select(t => t.gameObject.name).ToArray();
     }
 
-    // ---- 3, run setup
+    // ---- run setup
 
     [Theory]
     [InlineData("1", "Easy", "stage_easy", "BackGround1", "EasyStage", "STAGE 1")]
@@ -66,7 +66,7 @@ public class RunTests
         Assert.Equal(left, s.Pref("u_item02"));
     }
 
-    // ---- 4, run loop
+    // ---- run loop
 
     [Fact]
     public void RunLoopDrainsHpGrowsScoreAndMeterAndBlinksTheHandle()
@@ -112,7 +112,7 @@ public class RunTests
         Assert.Equal(0f, Time.timeScale);
     }
 
-    // ---- 5, controls
+    // ---- controls
 
     [Fact]
     public void JumpThrustsWithTheGasEffectAndTheJetSoundOncePerHold()
@@ -138,7 +138,7 @@ public class RunTests
         Assert.Single(Engine.objects, o => o.name == "Shuriken(Clone)");
     }
 
-    // ---- 6, hits and pickups
+    // ---- hits and pickups
 
     [Theory]
     [InlineData("hit Obstacle", 20, "D_FireDemage", 1f)]
@@ -212,7 +212,7 @@ public class RunTests
         Assert.Equal(70f, Hp(s, 1));
     }
 
-    // ---- 7, character swap
+    // ---- character swap
 
     [Fact]
     public void TagSwapsWithAnItemAndLocksTheButtonForThreeSeconds()
@@ -252,7 +252,7 @@ public class RunTests
         Assert.True(s.Get<Button>("TagBtn").interactable);
     }
 
-    // ---- 8, fever
+    // ---- fever
 
     [Fact]
     public void StartLineRunsTheFeverCutInThenTheBonusRunWithoutDrain()
@@ -292,7 +292,7 @@ public class RunTests
         Assert.True(Hp(s, 1) < hp);
     }
 
-    // ---- 9, run end
+    // ---- run end
 
     [Fact]
     public void StageClearShowsResultsSavesRecordsThenTheAdThenTheResultPanel()
@@ -390,7 +390,7 @@ public class RunTests
         Assert.DoesNotContain("shown and closed", s.Output.ToString());
     }
 
-    // ---- 10, pause and leave
+    // ---- pause and leave
 
     [Fact]
     public void PauseStopsTimeAndTheBackKeyToggles()
